@@ -1,0 +1,45 @@
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+
+public class LowFuelIndicator : MonoBehaviour
+{
+    public GameObject FuleObject;
+
+    private float timer = 0.3f;
+    private bool istrue = true;
+
+    void Start()
+    {
+        
+    }
+    /// <summary>
+    /// Restarts the blink each time the object is enabled; the phase in istrue carries over from
+    /// the last run.
+    /// </summary>
+    void OnEnable()
+    {
+        StartCoroutine(IndicateLowFuel());
+    }
+    void OnDisable()
+    {
+        StopCoroutine(IndicateLowFuel());
+    }
+    /// <summary>
+    /// Toggles FuleObject every 0.3 seconds and then starts itself again, giving an endless blink.
+    /// </summary>
+    IEnumerator IndicateLowFuel()
+    {
+        yield return new WaitForSeconds(timer);
+        FuleObject.SetActive(istrue);
+        istrue = !istrue;
+        StartCoroutine(IndicateLowFuel());
+
+    }
+    // Update is called once per frame
+
+    void Update()
+    {
+        
+    }
+}
