@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class LevelCompletePage : MonoBehaviour
+{
+	public static bool isBonusLevel;
+}
