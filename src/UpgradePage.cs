@@ -14,6 +14,7 @@ public class UpgradePage : MonoBehaviour {
 	public Text PlayText;
 
 	int Index;
+	int SharedIndex;
 	int LevelUnlockCount;
 
 	public GameObject UnlockAllPopup;
@@ -270,8 +271,9 @@ public class UpgradePage : MonoBehaviour {
 	public void ShareToUnlcok () {
 		AdManager.instance.FacebookShare (0);
 
-		// Unlocks after a fixed 3 second delay, whatever the share result; Index is read at that
-		// time, so browsing within the delay unlocks the vehicle then shown.
+		// Unlocks the shared vehicle after a fixed 3 second delay, whatever the share result, even
+		// if the player browsed on.
+		SharedIndex = Index;
 		Invoke ("UnlockCar", 3);
 
 	}
@@ -279,7 +281,7 @@ public class UpgradePage : MonoBehaviour {
 	void UnlockCar () {
 		FbshareBtn.SetActive (false);
 		PlayText.gameObject.transform.parent.gameObject.SetActive (false);
-		PlayerPrefs.SetString (StoreManager.BikeUnlock [Index], "Unlock");
+		PlayerPrefs.SetString (StoreManager.BikeUnlock [SharedIndex], "Unlock");
 		AssignLocks ();
 	}
 }
