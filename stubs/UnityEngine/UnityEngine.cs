@@ -27,8 +27,7 @@ namespace UnityEngine
 			copy.transform.rotation = source.transform.rotation;
 			foreach (var c in source.components.Skip(1))
 				copy.Add(c.Clone());
-			if (copy.activeInHierarchy)
-				copy.Wake();
+			copy.Wake();
 			return original is GameObject ? (T)(Object)copy : (T)(Object)copy.components[source.components.IndexOf(original as Component)];
 		}
 
@@ -64,8 +63,7 @@ namespace UnityEngine
 		public T AddComponent<T>() where T : Component, new()
 		{
 			var c = Add(new T());
-			if (activeInHierarchy)
-				Wake();
+			Wake();
 			return c;
 		}
 
@@ -91,7 +89,7 @@ namespace UnityEngine
 				tree.ForEach(g => g.Sleep());
 			activeSelf = value;
 			if (value)
-				tree.Where(g => g.activeInHierarchy).ToList().ForEach(g => g.Wake());
+				tree.ForEach(g => g.Wake());
 		}
 
 		internal List<GameObject> Tree()
@@ -104,7 +102,7 @@ namespace UnityEngine
 
 		internal void Wake()
 		{
-			if (Engine.loading)
+			if (Engine.loading || !activeInHierarchy)
 				return;
 			foreach (var m in GetComponents<MonoBehaviour>())
 			{
@@ -113,7 +111,7 @@ namespace UnityEngine
 					m.awoken = true;
 					m.Send("Awake");
 				}
-				if (!m.on && activeInHierarchy)
+				if (!m.on)
 				{
 					m.on = true;
 					m.Send("OnEnable");
@@ -288,8 +286,7 @@ namespace UnityEngine
 			Time.deltaTime = 0.02f * Time.timeScale;
 			now += Time.deltaTime;
 			Time.time = (float)now;
-			foreach (var g in Objects.Where(g => g.activeInHierarchy).ToList())
-				g.Wake();
+			Objects.ToList().ForEach(g => g.Wake());
 			foreach (var m in Behaviours().Where(m => !m.started))
 			{
 				m.started = true;
