@@ -23,7 +23,7 @@ public class LowFuelIndicator : MonoBehaviour
     }
     void OnDisable()
     {
-        StopCoroutine(IndicateLowFuel());
+        StopAllCoroutines();
     }
     /// <summary>
     /// Toggles FuleObject every 0.3 seconds and then starts itself again, giving an endless blink.

@@ -82,6 +82,7 @@ public class MultiplayerComplete : MonoBehaviour
             // The delay staggers the ten coins by 0.1 s, so the last one starts at 0.9 s and lands
             // at 1.9 s.
             iTween.MoveTo(tran.gameObject, iTween.Hash("position", EndPosi.position, "time", 1, "easetype", (iTween.EaseType.linear), "delay", i * 0.1f, "islocal", false));
+            Destroy(tran.gameObject, 2);
         }
     }
     void Update()

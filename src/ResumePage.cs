@@ -72,7 +72,7 @@ public class ResumePage : MonoBehaviour
 
     public void WatchVideo()
     {
-        StopCoroutine(StartTimer());
+        StopAllCoroutines();
         if (AdManager.instance) {
             AdManager.instance.ShowRewardVideoWithCallback((bool result) =>
             {
@@ -80,13 +80,13 @@ public class ResumePage : MonoBehaviour
                 // page the same way a timeout does.
                 if(result)
                 {
-                    StopCoroutine(StartTimer());
+                    StopAllCoroutines();
                     InGameUIManager.Obj.ContinueTheGame();
                     Close();
                 }
                 else
                 {
-                    StopCoroutine(StartTimer());
+                    StopAllCoroutines();
                     InGameUIManager.Obj.Invoke("ClosePreLeveFail",0.5f);
                 }
             });

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -14,7 +15,7 @@ public class UpgradePage : MonoBehaviour {
 	public Text PlayText;
 
 	int Index;
-	int SharedIndex;
+	Queue<int> SharedIndexes = new Queue<int> ();
 	int LevelUnlockCount;
 
 	public GameObject UnlockAllPopup;
@@ -272,8 +273,8 @@ public class UpgradePage : MonoBehaviour {
 		AdManager.instance.FacebookShare (0);
 
 		// Unlocks the shared vehicle after a fixed 3 second delay, whatever the share result, even
-		// if the player browsed on.
-		SharedIndex = Index;
+		// if the player browsed on or shared another one meanwhile.
+		SharedIndexes.Enqueue (Index);
 		Invoke ("UnlockCar", 3);
 
 	}
@@ -281,7 +282,7 @@ public class UpgradePage : MonoBehaviour {
 	void UnlockCar () {
 		FbshareBtn.SetActive (false);
 		PlayText.gameObject.transform.parent.gameObject.SetActive (false);
-		PlayerPrefs.SetString (StoreManager.BikeUnlock [SharedIndex], "Unlock");
+		PlayerPrefs.SetString (StoreManager.BikeUnlock [SharedIndexes.Dequeue ()], "Unlock");
 		AssignLocks ();
 	}
 }

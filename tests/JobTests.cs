@@ -175,8 +175,14 @@ public class JobTests
 		Get<UpgradePage>().Next();
 		Get<UpgradePage>().ShareToUnlcok();
 		Get<UpgradePage>().Next();
+		for (int i = 0; i < 3; i++)
+			Get<UpgradePage>().Next();
+		Get<UpgradePage>().ShareToUnlcok();
+		for (int i = 0; i < 3; i++)
+			Get<UpgradePage>().Prev();
 		Scenes.Wait(3.1f);
 		Assert.Equal("Unlock", Lock(1));
+		Assert.Equal("Unlock", Lock(5));
 		Assert.Equal("Lock", Lock(2));
 		Assert.Equal("$ 2000", TextOf("PlayText"));
 	}
@@ -274,6 +280,7 @@ public class JobTests
 		Get<ResumePage>().Open();
 		Get<ResumePage>().WatchVideo();
 		Scenes.Wait(0.4f);
+		Assert.Equal(1, Get<Image>().fillAmount);
 		Assert.False(Shown("LevelFailPage"));
 		Scenes.Wait(0.2f);
 		Assert.False(Shown("ResumePage"));

@@ -169,6 +169,7 @@ namespace UnityEngine
 		public void StartCoroutine(IEnumerator routine) => Engine.Step(this, routine);
 		/// <summary>Stops that very enumerator only.</summary>
 		public void StopCoroutine(IEnumerator routine) => Engine.Stop(this, routine);
+		public void StopAllCoroutines() => Engine.Stop(this, null);
 		public void Invoke(string methodName, float time) => Engine.Schedule(time, this, null, () => Send(methodName));
 	}
 
