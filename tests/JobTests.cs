@@ -174,8 +174,7 @@ public class JobTests
 		Get<MenuPage>().SinglePlayer();
 		Get<UpgradePage>().Next();
 		Get<UpgradePage>().ShareToUnlcok();
-		Get<UpgradePage>().Next();
-		for (int i = 0; i < 3; i++)
+		for (int i = 0; i < 4; i++)
 			Get<UpgradePage>().Next();
 		Get<UpgradePage>().ShareToUnlcok();
 		for (int i = 0; i < 3; i++)
