@@ -7,14 +7,14 @@ public class LowFuelIndicator : MonoBehaviour
     public GameObject FuleObject;
 
     private float timer = 0.3f;
-    private bool istrue = true;
+    private bool showFuel = true;
 
     void Start()
     {
         
     }
     /// <summary>
-    /// Restarts the blink each time the object is enabled; the phase in istrue carries over from
+    /// Restarts the blink each time the object is enabled; the phase in showFuel carries over from
     /// the last run.
     /// </summary>
     void OnEnable()
@@ -31,8 +31,8 @@ public class LowFuelIndicator : MonoBehaviour
     IEnumerator IndicateLowFuel()
     {
         yield return new WaitForSeconds(timer);
-        FuleObject.SetActive(istrue);
-        istrue = !istrue;
+        FuleObject.SetActive(showFuel);
+        showFuel = !showFuel;
         StartCoroutine(IndicateLowFuel());
 
     }

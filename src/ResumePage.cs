@@ -8,9 +8,9 @@ public class ResumePage : MonoBehaviour
     public Image FillImgae;
     public Text CounterText;
     /// <summary>
-    /// temp counts frames so that Timer can drop by one every 50 frames.
+    /// Counts frames so that Timer can drop by one every 50 frames.
     /// </summary>
-    int temp;
+    int frameCount;
     int Timer = 4;
     void Start()
     {
@@ -37,14 +37,14 @@ public class ResumePage : MonoBehaviour
     /// </summary>
     void OnEnable()
     {
-        temp = 0;
+        frameCount = 0;
         Timer = 4;
         StartCoroutine(StartTimer());
     }
     void Update()
     {
-        temp++;
-        if(temp%50==0 && Timer>0)
+        frameCount++;
+        if(frameCount%50==0 && Timer>0)
         {
             Timer--;
         }

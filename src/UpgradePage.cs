@@ -16,7 +16,7 @@ public class UpgradePage : MonoBehaviour {
 
 	int Index;
 	Queue<int> SharedIndexes = new Queue<int> ();
-	int LevelUnlockCount;
+	int CarUnlockCount;
 
 	public GameObject UnlockAllPopup;
 
@@ -43,7 +43,7 @@ public class UpgradePage : MonoBehaviour {
 		HideUnlockAllPopup();
 
 
-		LevelUnlockCount = 0;
+		CarUnlockCount = 0;
 		for (int i = 0; i < AllUpgrades.Length; i++) {
 
 			// Assumes StoreManager.BikeUnlock and UpgradeLocks each have at least
@@ -223,14 +223,14 @@ public class UpgradePage : MonoBehaviour {
 
 	public void AssignLocks () {
 
-		LevelUnlockCount = 0;
+		CarUnlockCount = 0;
 		for (int i = 0; i < AllUpgrades.Length; i++) {
 
 			if (PlayerPrefs.GetString (StoreManager.BikeUnlock [i]) == "Unlock") {
 				if (AllUpgrades [i].GetComponent<Button> ())
 					AllUpgrades [i].GetComponent<Button> ().interactable = true;
 
-				LevelUnlockCount++;
+				CarUnlockCount++;
 			} else { 
 				if (AllUpgrades [i].GetComponent<Button> ())
 					AllUpgrades [i].GetComponent<Button> ().interactable = false;
@@ -250,7 +250,7 @@ public class UpgradePage : MonoBehaviour {
 
 
 		// Once every vehicle is unlocked, the flag hides the unlock-all button on the next Open.
-		if (LevelUnlockCount >= AllUpgrades.Length) {
+		if (CarUnlockCount >= AllUpgrades.Length) {
 
 			PlayerPrefs.SetString ("Unlockallcars", "Done");
 		}
