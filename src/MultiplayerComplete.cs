@@ -28,18 +28,18 @@ public class MultiplayerComplete : MonoBehaviour
         // before.
         if (InGameUIManager.isPlayerFirst)
         {
-            Tittle.text = ("You Won");
-            ButtonTittle.text = ("Race Again");
+            Tittle.text = "You Won";
+            ButtonTittle.text = "Race Again";
             // Coins are credited on every call to Open, not once per race.
             StoreManager.ADDCOINS(MultiplayerPage.BetAmount);
-            RewardCoins.text = (MultiplayerPage.BetAmount).ToString();
+            RewardCoins.text = MultiplayerPage.BetAmount.ToString();
             CoinAnim();
         }
         else if (InGameUIManager.isAiPlayerFirst)
         {
-            Tittle.text = ("You Lost");
-            ButtonTittle.text = ("Race Again");
-            RewardCoins.text = ("0");
+            Tittle.text = "You Lost";
+            ButtonTittle.text = "Race Again";
+            RewardCoins.text = "0";
             // Only the loss branch touches this button, and nothing in this class turns it back
             // on.
             TrophyBtn.interactable = false;
@@ -47,7 +47,7 @@ public class MultiplayerComplete : MonoBehaviour
 
         if (AdManager.instance)
         {
-            AdManager.instance.RunActions((AdManager.PageType.LC), LevelselectionPage.CurrentLevel, 0);
+            AdManager.instance.RunActions(AdManager.PageType.LC, LevelselectionPage.CurrentLevel, 0);
             AdManager.instance.ShowLCMoreGames();
         }
     }
@@ -76,12 +76,12 @@ public class MultiplayerComplete : MonoBehaviour
         for(int i=0; i < 10; i++)
         {
             Transform tran = Instantiate(CoinEffect);
-            tran.transform.SetParent(Parent.transform);
-            tran.transform.position = PlayerInitPosi.transform.position;
+            tran.SetParent(Parent);
+            tran.position = PlayerInitPosi.position;
 
             // The delay staggers the ten coins by 0.1 s, so the last one starts at 0.9 s and lands
             // at 1.9 s.
-            iTween.MoveTo(tran.gameObject, iTween.Hash("position", EndPosi.position, "time", 1, "easetype", (iTween.EaseType.linear), "delay", i * 0.1f, "islocal", false));
+            iTween.MoveTo(tran.gameObject, iTween.Hash("position", EndPosi.position, "time", 1, "easetype", iTween.EaseType.linear, "delay", i * 0.1f, "islocal", false));
             Destroy(tran.gameObject, 2);
         }
     }
