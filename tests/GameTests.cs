@@ -6,10 +6,10 @@ using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-/// <summary>One test a job of JOBS.md, then the rules they rest on; each loads the example's scenes afresh.</summary>
-public class JobTests
+/// <summary>One test for each thing the player does, then the rules they rest on; each loads the example's scenes afresh.</summary>
+public class GameTests
 {
-	public JobTests()
+	public GameTests()
 	{
 		PlayerPrefs.DeleteAll();
 		InGameUIManager.isFromIngame = InGameUIManager.isPlayerFirst = InGameUIManager.isAiPlayerFirst = false;
