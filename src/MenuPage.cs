@@ -92,13 +92,13 @@ public class MenuPage : MonoBehaviour
 	{
 	for(int i=0; i<10; i++)
 		{
-			GameObject Anim = Instantiate(CoinEffect);
-			Anim.transform.SetParent(Parent.transform);	
-			Anim.transform.position = CoinInitPosi.transform.position;
+			GameObject coin = Instantiate(CoinEffect);
+			coin.transform.SetParent(Parent.transform);	
+			coin.transform.position = CoinInitPosi.transform.position;
 			// Both end points are read as world positions, so the tween runs in world space
 			// ("islocal" false).
-			iTween.MoveTo(Anim,iTween.Hash("position",CoinEndPosi.transform.position,"time",1,"easetype",   iTween.EaseType.linear,"delay",i*0.1f,"islocal",false));
-			Destroy(Anim,2);
+			iTween.MoveTo(coin,iTween.Hash("position",CoinEndPosi.transform.position,"time",1,"easetype",   iTween.EaseType.linear,"delay",i*0.1f,"islocal",false));
+			Destroy(coin,2);
 		}
 	}
 	

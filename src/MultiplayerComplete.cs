@@ -75,14 +75,14 @@ public class MultiplayerComplete : MonoBehaviour
     {
         for(int i=0; i < 10; i++)
         {
-            Transform tran = Instantiate(CoinEffect);
-            tran.SetParent(Parent);
-            tran.position = PlayerInitPosi.position;
+            Transform coin = Instantiate(CoinEffect);
+            coin.SetParent(Parent);
+            coin.position = PlayerInitPosi.position;
 
             // The delay staggers the ten coins by 0.1 s, so the last one starts at 0.9 s and lands
             // at 1.9 s.
-            iTween.MoveTo(tran.gameObject, iTween.Hash("position", EndPosi.position, "time", 1, "easetype", iTween.EaseType.linear, "delay", i * 0.1f, "islocal", false));
-            Destroy(tran.gameObject, 2);
+            iTween.MoveTo(coin.gameObject, iTween.Hash("position", EndPosi.position, "time", 1, "easetype", iTween.EaseType.linear, "delay", i * 0.1f, "islocal", false));
+            Destroy(coin.gameObject, 2);
         }
     }
     void Update()

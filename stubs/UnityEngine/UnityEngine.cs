@@ -146,14 +146,14 @@ namespace UnityEngine
 		public Vector3 position;
 		public Quaternion rotation;
 		internal readonly List<Transform> children = new List<Transform>();
-		Transform up;
+		Transform parentTransform;
 
-		public Transform parent { get => up; set => SetParent(value); }
+		public Transform parent { get => parentTransform; set => SetParent(value); }
 
 		public void SetParent(Transform p)
 		{
-			up?.children.Remove(this);
-			up = p;
+			parentTransform?.children.Remove(this);
+			parentTransform = p;
 			p?.children.Add(this);
 		}
 	}
